@@ -1,0 +1,413 @@
+using UnityEngine;
+using System.Collections;
+using DG.Tweening;
+
+/// <summary>
+/// Page card for one question. A tap on its answer collider scores it by the correct flag, while a
+/// swipe (MoveOut) scores it the other way round. Each path updates the streak, the focus level,
+/// the clock and the pay, then rotates the page out.
+/// </summary>
+public class PageControl : MonoBehaviour
+{
+    GameObject text;
+    public GameObject collisionAnswer;
+    GameObject parent;
+    GameObject number;
+    GameObject concentrateBar;
+    GameObject clock;
+    GameObject objTrue;
+    GameObject objFalse;
+    bool gameover;
+    public GameObject conDau;
+    LoadPage loadPage;
+    ConcentrateBarControl concentrateBarControl;
+
+    tk2dSprite tk2dPageControl;
+    public bool canSwipe;
+    Transform thisTransfrom;
+
+    public bool correct;
+    PageControl pageControl;
+
+
+    AnalogScript scriptClock;
+
+    BoxCollider2D boxAnswer;
+    bool sound;
+    HandleQuestion handle;
+
+    public int getRender { get; set; }
+    public bool canMoveSwipe { get; set; }
+    int result { get; set; }
+
+    void Awake()
+    {
+        // Only the first child is kept in text; the loop breaks after one pass.
+        thisTransfrom = transform;
+        foreach (Transform child in transform)
+        {
+            text = child.gameObject;
+            break;
+        }
+        pageControl = GetComponent<PageControl>();
+        concentrateBar = GameObject.FindWithTag("ConcentrateBar");
+        concentrateBarControl = concentrateBar.GetComponent<ConcentrateBarControl>();
+        tk2dPageControl = GetComponent<tk2dSprite>();
+        getRender = LoadPage.getRenderPage;
+
+        clock = GameObject.FindWithTag("Clock");
+        scriptClock = clock.GetComponent<AnalogScript>();
+        handle = GetComponent<HandleQuestion>();
+        objTrue = GameObject.FindWithTag("True");
+        objFalse = GameObject.FindWithTag("False");
+
+        boxAnswer = collisionAnswer.GetComponent<BoxCollider2D>();
+    }
+
+    public void SetCollisionEnable() {
+        canSwipe = true;
+        boxAnswer.enabled = true;
+    }
+
+    public void MovingForPath(int numPath)
+    {
+        switch (numPath)
+        {
+            case 0:
+                // Path 0 is the front page. When it ends, the angle is snapped back to exactly
+                // zero and swiping is enabled.
+                thisTransfrom.DOLocalRotate(new Vector3(0, 0, 0), 0.5f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(ResetRotation);
+                break;
+            case 1:
+                // Paths 1 and 2 are the pages stacked behind. Each one turns the script off once
+                // it has settled, so it ignores input until it comes to the front.
+                thisTransfrom.DOLocalRotate(new Vector3(0, 0, 357f), 0.8f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(EnableScript);
+                break;
+            case 2:
+                thisTransfrom.DOLocalRotate(new Vector3(0, 0, 351f), 1.1f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(EnableScript);
+                break;
+        }
+    }
+
+    void EnableScript()
+    {
+        pageControl.enabled = false;
+    }
+
+    void ResetRotation()
+    {
+
+        thisTransfrom.localEulerAngles = new Vector3(0, 0, 0);
+        canMoveSwipe = true;
+    }
+
+    public void MovingFocusQuestion()
+    {
+        // The front page takes sprite 0 and slides to y = -4.3 over 0.1 s. It can be swiped only
+        // after the move has finished.
+        tk2dPageControl.spriteId = 0;
+        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 0), 0.1f);
+        thisTransfrom.DOLocalMove(new Vector3(0, -4.3f, 0), 0.1f, false).SetEase(Ease.Linear).OnComplete(SetStatus);
+    }
+
+    void SetStatus()
+    {
+        canMoveSwipe = true;
+    }
+
+    public void MovingFocusQuestionTwo()
+    {
+        // Both tweens end in EnableScript, so this page's script turns off when the first of them
+        // ends.
+        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 357f), 0.1f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(EnableScript);
+        thisTransfrom.DOLocalMove(new Vector3(0, -4.3f, 0), 0.1f, false).SetEase(Ease.Linear).OnComplete(EnableScript);
+    }
+    void Start()
+    {
+        parent = transform.parent.gameObject;
+        loadPage = parent.GetComponent<LoadPage>();
+        sound = false;
+        gameover = false;
+        canMoveSwipe = false;
+    }
+
+    public void MoveOut()
+    {
+        // canMoveSwipe is cleared at once, so a second swipe during the exit tween cannot count
+        // the page twice.
+        if (canMoveSwipe)
+        {
+            canMoveSwipe = false;
+            // A swipe means the player rejects the answer shown. A correct page swiped away
+            // therefore counts as wrong, and a wrong page swiped away counts as right.
+            if (correct) {
+
+                objFalse.SetActive(true);
+               
+                Common.numberCorrectContinuous = 0;
+
+                Common.answerInCorrect++;
+
+                // 集中時間中なら時間を元に戻す
+                if (Common.levelConcentrate > 0 && Common.runCountDown == false)
+                {
+                    scriptClock.ChangeLevel(0);
+                }
+                Common.levelConcentrate = 0;
+                concentrateBarControl.SetBarZero();
+                switch (Common.levelNyanKo)
+                {
+                    case 0:
+                        // The floor under which pay drops to 0 grows with levelNyanKo: 1, 5, 10
+                        // and 40. Above the floor, one base wage is taken off. Any other level
+                        // leaves pay unchanged.
+                        if (LoadPage.getSalery > 1)
+                        {
+                            LoadPage.getSalery -= Common.luongCoBan;
+                        }
+                        else
+                        {
+                            LoadPage.getSalery = 0;
+                        }
+                        break;
+                    case 1:
+                        if (LoadPage.getSalery > 5)
+                        {
+                            LoadPage.getSalery -= Common.luongCoBan;
+                        }
+                        else
+                        {
+                            LoadPage.getSalery = 0;
+                        }
+                        break;
+                    case 2:
+                        if (LoadPage.getSalery > 10)
+                        {
+                            LoadPage.getSalery -= Common.luongCoBan;
+                        }
+                        else
+                        {
+                            LoadPage.getSalery = 0;
+                        }
+                        break;
+                    case 3:
+                        if (LoadPage.getSalery > 40)
+                        {
+                            LoadPage.getSalery -= Common.luongCoBan;
+                        }
+                        else
+                        {
+                            LoadPage.getSalery = 0;
+                        }
+                        break;
+                }
+
+                SoundControl.instance.PlaySoundInCorrect();
+                //neu tra loi saikhi gameover dang chay thi
+                if (Common.countGameOver >= 0) {
+                    Common.countGameOver++;
+                }
+            } else {
+
+                SoundControl.instance.PlaySoundPass();
+                Common.answerCorrect++;
+                LoadPage.score++;
+                objTrue.SetActive(true);
+                Common.numberCorrectContinuous++;
+
+                Common.CHANGE_TIME = true;
+
+                // At a streak of 2, 3, 5 or 10 no pay is added for the answer. Every other correct
+                // answer adds pay scaled by focus level.
+                if (Common.numberCorrectContinuous == 2 || Common.numberCorrectContinuous == 3 ||
+                    Common.numberCorrectContinuous == 5 || Common.numberCorrectContinuous == 10) {
+                } else {
+                    CalculateSalery(Common.levelConcentrate);
+                }
+
+            }
+            MoveOutCorrect();
+        }
+    }
+
+    void MoveOutCorrect()
+    {
+
+        // localRotation.z is a quaternion component, not degrees. The term is about 90/360 = 0.25
+        // s for any z in [-1, 1].
+        float duration = Mathf.Abs(90 - thisTransfrom.localRotation.z) / 360;
+
+        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 90), duration, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(Destroy);
+        // Counted when the exit starts, not when it finishes.
+        loadPage.countAnswer++;
+
+    }
+
+    public void MoveNextPage()
+    {
+        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 351f), 0.5f, RotateMode.Fast).OnComplete(EnableScript);
+        tk2dPageControl.spriteId = 27;
+    }
+
+    public void ResetPosition() {
+        // Here z is also the quaternion component. A value of 0.5 gives about 0.003 s, so the page
+        // snaps back almost at once.
+        float duration = Mathf.Abs(thisTransfrom.localRotation.z) / 180;
+        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 0), duration, RotateMode.Fast);
+    }
+
+    /// <summary>
+    /// Runs when the exit tween completes. It loads the next question and resets this page for
+    /// reuse, and it does not destroy the object.
+    /// </summary>
+    void Destroy()
+    {
+
+        //set cau hoi tiep theo
+        loadPage.setQuestion();
+
+        conDau.SetActive(false);
+
+        boxAnswer.enabled = false;
+        sound = false;
+
+
+        canMoveSwipe = false;
+    }
+    IEnumerator ChangePage()
+    {
+        yield return new WaitForSeconds(0.3f);
+        // The wait has already finished by this check, so MoveOutCorrect still runs after it.
+        if (Common.gameOver)
+        {
+            StopCoroutine(ChangePage());
+        }
+        MoveOutCorrect();
+    }
+    void CalculateSalery(int levelConcentrate) {
+        // Pay rises by 1x, 1.5x, 2x and 3x base at focus levels 0 to 3. With a base of 10 at level
+        // 1, that adds 15. Other levels add nothing.
+        switch (levelConcentrate) {
+            case 0:
+                LoadPage.getSalery += Common.luongCoBan;
+                break;
+            case 1:
+                LoadPage.getSalery += (Common.luongCoBan * 1.5f);
+                break;
+            case 2:
+                LoadPage.getSalery += (Common.luongCoBan * 2);
+                break;
+            case 3:
+                LoadPage.getSalery += (Common.luongCoBan * 3);
+                break;
+        }
+    }
+    void Update()
+    {
+        // gameover
+        if (Common.gameOver && !gameover)
+        {
+            gameover = true;
+            StopAllCoroutines();
+        }
+
+        // sound is set once an answer is tapped. It blocks further taps until Destroy clears it.
+        if (Input.GetMouseButtonDown(0) && !sound)
+        {
+            // Define the raycast
+            RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+
+            if (hit.collider != null && hit.transform.gameObject == collisionAnswer && canMoveSwipe && !Common.quitgame)
+            {
+                
+                if (correct)
+                {
+                    
+                    objTrue.SetActive(true);
+
+                    SoundControl.instance.PlaySoundCorrect();
+                    Common.answerCorrect++;
+                    LoadPage.score++;
+                    Common.numberCorrectContinuous++;
+                    Common.CHANGE_TIME = true;
+
+                    if (Common.numberCorrectContinuous == 2 || Common.numberCorrectContinuous == 3 ||
+                        Common.numberCorrectContinuous == 5 || Common.numberCorrectContinuous == 10)
+                    {
+                    }
+                    else
+                    {
+                        CalculateSalery(Common.levelConcentrate);
+                    }
+                }
+                else
+                {
+                    objFalse.SetActive(true);
+                   
+
+                    Common.numberCorrectContinuous = 0;
+                    Common.answerInCorrect++;
+
+
+                    // 集中時間中なら時間を元に戻す
+                    if (Common.levelConcentrate > 0 && Common.runCountDown == false)
+                    {
+                        scriptClock.ChangeLevel(0);
+                    }
+                    Common.levelConcentrate = 0;
+                    concentrateBarControl.SetBarZero();
+
+                    switch (Common.levelNyanKo) {
+                        case 0:
+                            if (LoadPage.getSalery > 1){
+                                LoadPage.getSalery -= Common.luongCoBan;
+                            } else {
+                                LoadPage.getSalery = 0;
+                            }
+                            break;
+                        case 1:
+                            if (LoadPage.getSalery > 5) {
+                                LoadPage.getSalery -= Common.luongCoBan;
+                            } else {
+                                LoadPage.getSalery = 0;
+                            }
+                            break;
+                        case 2:
+                            if (LoadPage.getSalery > 10) {
+                                LoadPage.getSalery -= Common.luongCoBan;
+                            } else {
+                                LoadPage.getSalery = 0;
+                            }
+                            break;
+                        case 3:
+                            if (LoadPage.getSalery > 40) {
+                                LoadPage.getSalery -= Common.luongCoBan;
+                            } else {
+                                LoadPage.getSalery = 0;
+                            }
+                            break;
+                    }
+
+                    SoundControl.instance.PlaySoundInCorrect();
+                    //neu tra loi saikhi gameover dang chay thi
+                    if (Common.countGameOver >= 0)
+                    {
+                        Common.countGameOver++;
+                    }
+                }
+                conDau.SetActive(true);
+
+                sound = true;
+
+                if (!Common.gameOver)
+                {
+                    // The page leaves 0.3 s after the tap, which leaves time to see the true or
+                    // false mark.
+                    StartCoroutine(ChangePage());
+                }
+                // Turns off question handling for this page once it has been answered.
+                handle.enabled = false;
+            }
+        }
+    }
+}

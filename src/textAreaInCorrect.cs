@@ -1,0 +1,71 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// Fills a TextMesh with a random incorrect-answer text from all 500 ids, without repeats.
+/// </summary>
+public class textAreaInCorrect : MonoBehaviour {
+	//The text mesh.
+	private TextMesh txt;
+	private string stringname;
+	private int id;
+	private bool fich;
+	private int order;
+	private Renderer render;
+	void Awake () {
+		txt = GetComponent<TextMesh>();
+		fich = false;
+		order = this.transform.parent.GetComponent<PageControl>().getRender;
+		render = GetComponent<Renderer>();
+	}
+	void Start () {
+		
+	}
+
+	public void LoadContent(){
+		// temp is the same list as pageInCorrectExits, not a copy.
+		System.Collections.Generic.List<int> temp =LoadPage.pageInCorrectExits;
+		bool flag = true;
+		while(flag){
+			id = UnityEngine.Random.Range(0,500);
+			if(temp.Count == 0){
+				// On an empty list the id is added here and again after the loop, so it is stored
+				// twice.
+				temp.Add(id);
+				break;
+			}
+			for(int i =0; i < temp.Count; i++){
+				if(temp[i] == id){
+					flag = true;
+					break;
+				}else{
+					flag = false;
+				}
+			}
+		}
+		LoadPage.pageInCorrectExits.Add(id);
+		stringname = LoadPage.listQuestionIncorrect[id].Data.ToString();
+		string[] tempArr1 = new string[] { "/n" };
+		string[] questionArr = stringname.Split(tempArr1, StringSplitOptions.None);
+		string tMessage = string.Empty;
+		foreach(string item in questionArr)
+		{
+			if(item.Trim() != string.Empty)
+				tMessage = tMessage + item + "\n";
+		}
+		txt.text = tMessage.Trim();
+	}
+
+	/// <summary>
+	/// Raises the sorting order one step above the parent page on the next Update.
+	/// </summary>
+	public void SetSortingOrder(){
+		fich=true;
+	}
+	void Update () {
+		if (fich) {
+			render.sortingOrder = order + 1;
+			fich=false;
+		}
+	}
+}
