@@ -254,5 +254,21 @@ public class AnalogScript : MonoBehaviour {
             gameover = true;
             StopAllCoroutines();
         }
+        // A right answer sets CHANGE_TIME; streaks of 3, 5 and 10 raise the concentration to 1, 2
+        // and 3, which shows the bar and, unless the countdown runs, slows the clock.
+        if (Common.CHANGE_TIME)
+        {
+            Common.CHANGE_TIME = false;
+            int level = Array.IndexOf(new int[] { 0, 3, 5, 10 }, Common.numberCorrectContinuous);
+            if (level > 0)
+            {
+                Common.levelConcentrate = level;
+                GameObject.FindWithTag("ConcentrateBar").GetComponent<ConcentrateBarControl>().SetBar();
+                if (!Common.runCountDown)
+                {
+                    ChangeLevel(level);
+                }
+            }
+        }
     }
 }

@@ -18,7 +18,7 @@ public class ControlBackPress : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.Escape))
         {          
             // The pause sets timeScale to 0, which stops scaled timers and coroutine waits until
-            // the player answers.
+            // the player answers; both answers set it back to 1.
             SoundControl.instance.SoundOff(true);
             Time.timeScale = 0;
             dialog.SetActive(true);
@@ -46,6 +46,7 @@ public class ControlBackPress : MonoBehaviour {
                     {
                         PlayerPrefs.SetInt("GroupQuestion", Common.groupQuestion);
                     }
+                    Time.timeScale = 1;
                     Application.LoadLevel("SceneLoad");
                 }
                 else if (hit.transform.gameObject == no)

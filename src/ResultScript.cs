@@ -20,6 +20,17 @@ public class ResultScript : MonoBehaviour
         tk2dBtnTitle = buttonGoTitle.GetComponent<tk2dSprite>();
         // textMoney must be set in the inspector before Awake runs.
         renderText = textMoney.GetComponent<Renderer>();
+        // A won session banks the pay shown on this screen before the other scripts read it, and the
+        // level follows the rank bands of ControlProgressJob.
+        if (Common.win)
+        {
+            Common.salery += (int)LoadPage.getSalery;
+            Common.saleryUpLevel += (int)LoadPage.getSalery;
+            Common.levelNyanKo = Common.saleryUpLevel <= 300 ? 0 : Common.saleryUpLevel <= 4000 ? 1 : Common.saleryUpLevel <= 15000 ? 2 : 3;
+            PlayerPrefs.SetInt("SaleryNyanKo", Common.salery);
+            PlayerPrefs.SetInt("SaleryNyanKoUpLevel", Common.saleryUpLevel);
+            PlayerPrefs.SetInt("levelNyanKo", Common.levelNyanKo);
+        }
     }
     void Update() {
         // The button only changes its look below 10 mana. TouchDone still lets the player go on
