@@ -9,8 +9,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Plays the game from the start as a player types commands. Each launch loads the program afresh
-/// (its own statics), with the data folder kept between launches of one Game.
+/// Plays the game from the start as a player types commands. Each Play is a launch of its own: the
+/// program is loaded afresh (its own statics), and the data folder is kept between launches.
 /// </summary>
 public sealed class Game
 {
@@ -22,19 +22,27 @@ public sealed class Game
     public Game(params string[] prefs)
     {
         if (prefs.Length > 0) File.WriteAllLines(Path.Combine(Data, "PlayerPrefs.txt"), prefs);
-        Restart();
     }
 
-    /// <summary>A new launch on the same saved data.</summary>
-    public void Restart()
+    /// <summary>The program of the next launch.</summary>
+    System.Reflection.Assembly Program
     {
-        program = new AssemblyLoadContext(null).LoadFromAssemblyPath(typeof(Host).Assembly.Location);
+        get { return program ??= new Launch().LoadFromAssemblyPath(typeof(Host).Assembly.Location); }
+    }
+
+    /// <summary>Loads the program and sqlite-net (which caches table mappings by type name) afresh.</summary>
+    sealed class Launch : AssemblyLoadContext
+    {
+        protected override System.Reflection.Assembly Load(System.Reflection.AssemblyName name)
+        {
+            return name.Name == "SQLite-net" ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, "SQLite-net.dll")) : null;
+        }
     }
 
     /// <summary>Sets a static field of the program, as a test's own call.</summary>
     public void Set(string type, string field, object value)
     {
-        program.GetType(type).GetField(field).SetValue(null, value);
+        Program.GetType(type).GetField(field).SetValue(null, value);
     }
 
     /// <summary>
@@ -48,7 +56,9 @@ public sealed class Game
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Data);
         output = new StringWriter();
         var lines = new Queue<string>(commands.Split(';').Select(c => c.Trim()));
-        program.GetType("Host").GetMethod("Run").Invoke(null, new object[] { new Player(lines, this), output });
+        var run = Program.GetType("Host").GetMethod("Run");
+        program = null;
+        run.Invoke(null, new object[] { new Player(lines, this), output });
         return output.ToString();
     }
 
@@ -92,6 +102,12 @@ public sealed class Game
     public static string[] Shown(string output)
     {
         return output.Substring(output.LastIndexOf("show ")).Split('\n').Skip(1).Select(l => l.Trim()).Where(l => l != "").ToArray();
+    }
+
+    /// <summary>The n-th show's listing (from 1).</summary>
+    public static string Block(string output, int n)
+    {
+        return "show " + output.Split("show ")[n];
     }
 
     public static bool Visible(string output, string name)

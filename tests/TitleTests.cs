@@ -13,7 +13,6 @@ public class TitleTests
         foreach (var key in new[] { "firstPlayNyanKo", "SaleryNyanKo", "CreateDBNyanKo", "levelNyanKo", "SaleryNyanKoUpLevel" })
             Assert.Equal("0", game.Pref(key));
         Assert.Equal("1", game.Pref("GroupQuestion"));
-        game.Restart();
         game.Play("wait 0.1");
         Assert.Equal("2", game.Pref("GroupQuestion"));
     }
@@ -36,7 +35,6 @@ public class TitleTests
         var output = game.Play("wait 0.1; tap buttonStart; wait 1");
         Assert.EndsWith("scene WorkScene\nsound bg_work\n", output);
         Assert.Equal("50", game.Pref("mana"));
-        game.Restart();
         game.Play("wait 0.1; tap buttonStart; wait 1");
         Assert.Equal("40", game.Pref("mana"));
     }
