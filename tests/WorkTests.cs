@@ -87,4 +87,12 @@ public class WorkTests
         Assert.Equal("0", game.Pref("SaleryNyanKo"));
         Assert.Equal("0", game.Pref("SaleryNyanKoUpLevel"));
     }
+
+    [Fact]
+    public void ShortSwipePutsThePageBack()
+    {
+        var output = new Game().Play(ToWork + "; show; drag - 1; wait 0.8; show");
+        Assert.DoesNotContain("sound sound_", output);
+        Assert.Equal(Regex.Match(Block(output, 1), @"page\d #0\n.*").Value, Regex.Match(Block(output, 2), @"page\d #0\n.*").Value);
+    }
 }

@@ -130,7 +130,6 @@ namespace UnityEngine
             }
             invokes.RemoveAll(i => i.owner == null);
             AfterUpdate?.Invoke();
-            Time.time += Time.deltaTime;
             foreach (var g in doomed.ToList()) Kill(g);
             doomed.Clear();
             Input.key = KeyCode.None;
@@ -142,7 +141,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float time;
         public static float timeScale = 1;
     }
 
@@ -159,7 +157,7 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouse; }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public class AsyncOperation
     {
