@@ -50,11 +50,12 @@ public static class Host
         else Engine.Print("unknown command: " + string.Join(" ", word));
     }
 
+    static bool On(Behaviour collider) { return collider != null && collider.enabled; }
+
     /// <summary>The active object of that name with an enabled collider.</summary>
     static GameObject Pick(string name)
     {
-        return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy
-            && ((o.GetComponent<BoxCollider2D>() is var box && box != null && box.enabled) || (o.GetComponent<BoxCollider>() is var box3 && box3 != null && box3.enabled)));
+        return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy && (On(o.GetComponent<BoxCollider2D>()) || On(o.GetComponent<BoxCollider>())));
     }
 
     /// <summary>One frame for the touch start (mouse button 0 down over the object), one for the lift.</summary>
