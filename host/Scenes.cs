@@ -35,11 +35,11 @@ public static class Scenes
         return g;
     }
 
-    /// <summary>A blank object with the components scripts look up: colliders, tk2d sprite and animator, text mesh, renderer.</summary>
+    /// <summary>A blank object with the components scripts look up: 2D collider, tk2d sprite and animator, text mesh, renderer.</summary>
     static GameObject Blank(string name, GameObject parent = null, string tag = "Untagged")
     {
         var g = Obj(name, parent, tag);
-        foreach (var type in new[] { typeof(BoxCollider2D), typeof(BoxCollider), typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(TextMesh), typeof(Renderer) })
+        foreach (var type in new[] { typeof(BoxCollider2D), typeof(tk2dSprite), typeof(tk2dSpriteAnimator), typeof(TextMesh), typeof(Renderer) })
             g.AddComponent(type);
         return g;
     }
@@ -138,6 +138,7 @@ public static class Scenes
         Script<ScaleScreen>("ScaleScreen");
         FillAll();
         Into("dialog", "yes", "no");
+        Into("diaglogInstallApp", "textInstallApp");
         Hide("showDebug", "dialog", "dialogNotConnect", "noAds");
     }
 
@@ -188,7 +189,8 @@ public static class Scenes
         var camera = Basics();
         var town = Script<TownScript>("TownScript");
         town.myCamera = camera;
-        town.scrollView = Blank("scrollView", town.gameObject);
+        town.scrollView = Obj("scrollView", town.gameObject);
+        town.scrollView.AddComponent<BoxCollider>();
         for (int i = 0; i < town.listItem.Length; i++)
         {
             town.listItem[i] = Blank("listItem" + i, town.scrollView);

@@ -61,6 +61,17 @@ public class TitleTests
     }
 
     [Fact]
+    public void ButtonsCoveredByHelpTakeNoTap()
+    {
+        var game = new Game();
+        var output = game.Play("wait 0.1; tap buttonHelp; wait 0.6; tap buttonStart; tap buttonTown; wait 1.2; show; tap buttonClose; tap buttonTown; wait 1.2");
+        Assert.True(Visible(Block(output, 1), "helpScreen"));
+        Assert.DoesNotContain("scene WorkScene", output);
+        Assert.Null(game.Pref("mana"));
+        Assert.Contains("scene Town\n", output);
+    }
+
+    [Fact]
     public void TownButtonLoadsTheTown()
     {
         var output = new Game().Play("wait 0.1; tap buttonTown; wait 1.2");
@@ -72,9 +83,10 @@ public class TitleTests
     public void SharesNeedConnectionAndApp()
     {
         var game = new Game();
-        var output = game.Play("wait 0.1; tap buttonTwitter; wait 1.1; show; tap buttonClose; tap buttonFace; wait 1.1");
-        Assert.Equal("textInstallApp \"Twitter \\n アプリはまだ設定されていません\"", Line(output, "textInstallApp"));
-        Assert.True(Visible(output, "diaglogInstallApp"));
+        var output = game.Play("wait 0.1; tap buttonTwitter; wait 1.1; show; tap buttonTown; wait 1.2; tap buttonClose; show; tap buttonFace; wait 1.1");
+        Assert.Equal("textInstallApp \"Twitter \\n アプリはまだ設定されていません\"", Line(Block(output, 1), "textInstallApp"));
+        Assert.True(Visible(Block(output, 1), "diaglogInstallApp"));
+        Assert.False(Visible(output, "diaglogInstallApp") || Visible(output, "textInstallApp") || output.Contains("scene SceneLoadTown"));
         Assert.Contains("share facebook: 【にゃんこ係長】私の役職は係長です。タウン開拓率0%！ http://games.example/nyanko/nyanko.html", output);
         game.Settings["GAME_INSTALLED_APPS"] = "twitter,line";
         output = game.Play("wait 0.1; tap buttonLine; wait 1.1; tap buttonTwitter; wait 1.1");
