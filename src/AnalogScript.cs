@@ -248,11 +248,12 @@ public class AnalogScript : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // The local flag makes StopAllCoroutines run once rather than every frame.
+        // The local flag makes StopAllCoroutines and CancelInvoke run once rather than every frame.
         if (Common.gameOver && !gameover)
         {
             gameover = true;
             StopAllCoroutines();
+            CancelInvoke("CheckTime");
         }
         // A right answer sets CHANGE_TIME; streaks of 3, 5 and 10 raise the concentration to 1, 2
         // and 3, which shows the bar and, unless the countdown runs, slows the clock.

@@ -17,8 +17,8 @@ public class ControlBackPress : MonoBehaviour {
 	void Update () {	
         if (Input.GetKeyDown(KeyCode.Escape))
         {          
-            // The pause sets timeScale to 0, which stops scaled timers and coroutine waits until
-            // the player answers; both answers set it back to 1.
+            // The pause sets timeScale to 0 and mutes the sound, which stops scaled timers and
+            // coroutine waits until the player answers; both answers set both back.
             SoundControl.instance.SoundOff(true);
             Time.timeScale = 0;
             dialog.SetActive(true);
@@ -47,6 +47,7 @@ public class ControlBackPress : MonoBehaviour {
                         PlayerPrefs.SetInt("GroupQuestion", Common.groupQuestion);
                     }
                     Time.timeScale = 1;
+                    SoundControl.instance.SoundOff(SoundControl.soundOff);
                     Application.LoadLevel("SceneLoad");
                 }
                 else if (hit.transform.gameObject == no)

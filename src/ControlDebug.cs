@@ -155,7 +155,7 @@ public class ControlDebug : MonoBehaviour
                 Common.salery = Common.salery + 10000;
                 canTouch = false;
             }
-            else if (Common.salery >= 999999)
+            if (Common.salery >= 999999)
             {
                 Common.salery = 999999;
             }

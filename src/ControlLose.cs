@@ -44,8 +44,8 @@ public class ControlLose : MonoBehaviour
             // idempotent.
             tk2d.DOColor(Color.black, 0.25f).OnComplete(Loading);
         }
-        // Yielding a bool only waits one frame; it does not wait for the load to finish.
-        yield return async.isDone;
+        // Waits for the fades, so the loading indicator they show is hidden only at the switch.
+        yield return new WaitForSeconds(0.25f);
         loading.SetActive(false);
         async.allowSceneActivation = true;
     }

@@ -277,10 +277,10 @@ public class PageControl : MonoBehaviour
     IEnumerator ChangePage()
     {
         yield return new WaitForSeconds(0.3f);
-        // The wait has already finished by this check, so MoveOutCorrect still runs after it.
+        // A game over during the wait keeps the page where it is.
         if (Common.gameOver)
         {
-            StopCoroutine(ChangePage());
+            yield break;
         }
         MoveOutCorrect();
     }

@@ -33,8 +33,8 @@ public class ResultScript : MonoBehaviour
         }
     }
     void Update() {
-        // The button only changes its look below 10 mana. TouchDone still lets the player go on
-        // with any mana above 0.
+        // The button looks hidden below 10 mana; TouchDone lets the player go on with at least
+        // timeStep (10) of mana.
         if (ManaScript.mana < 10) {
             tk2dBtnTitle.spriteId = sprite.GetSpriteIdByName("btn_go_title_hide");
         } else {
@@ -136,8 +136,8 @@ public class ResultScript : MonoBehaviour
     {
         if (canTouch) {
             if (gesture.pickedObject == buttonGoTitle) {
-                // canTouch is cleared at once, so only the first button released is acted on, even
-                // if the scene load is skipped.
+                // canTouch is cleared at once, so only the first button released is acted on; it is
+                // set again if the work scene cannot be paid for.
                 canTouch = false;
                 idButton = 1;
                 buttonGoTitle.transform.DOScale(1, 0.2f).OnComplete(TouchDone);
@@ -154,12 +154,14 @@ public class ResultScript : MonoBehaviour
 
     void TouchDone() {
         if (idButton == 1 && !Common.quitgame) {
-            // The mana check happens before timeStep is subtracted, so mana can go below zero. The
-            // new value is saved before the work scene loads.
-            if (ManaScript.mana > 0) {
+            // A session needs timeStep of mana, so mana never goes below zero. The new value is
+            // saved before the work scene loads.
+            if (ManaScript.mana >= ManaScript.timeStep) {
                 ManaScript.mana -= ManaScript.timeStep;
                 PlayerPrefs.SetInt("mana", ManaScript.mana);
                 Application.LoadLevel("WorkScene");
+            } else {
+                canTouch = true;
             }
         } else if (idButton == 2 && !Common.quitgame) {
             Application.LoadLevel("SceneLoadTown");

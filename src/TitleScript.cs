@@ -101,8 +101,8 @@ public class TitleScript : MonoBehaviour {
 			case 2:
 			int timeCheckTime = ManaScript.mana;
 			imobileAds.Show (false);
-			// Only a positive mana starts a session; zero or below opens the mana dialog instead.
-			if(timeCheckTime > 0){
+			// Only timeStep of mana or more starts a session; less opens the mana dialog instead.
+			if(timeCheckTime >= ManaScript.timeStep){
                     if (textQC.gameObject.activeSelf)
                     {
                         textQC.gameObject.SetActive(false);
@@ -115,7 +115,7 @@ public class TitleScript : MonoBehaviour {
 				PlayerPrefs.SetInt ("mana", timeCheckTime);
 				AsyncOperation async = Application.LoadLevelAsync("WorkScene");
 				// Holds the loaded scene back so the fade to black can run first. Activation is
-				// released just below.
+				// released once the fade is over.
 				async.allowSceneActivation = false;
 				// Each sprite's tween has its own OnComplete, so Loading runs once per sprite. It
 				// only shows the indicator and resets its position, so repeated calls give the
@@ -123,7 +123,7 @@ public class TitleScript : MonoBehaviour {
 				foreach(tk2dSprite sprite in listSprite){
 					sprite.DOColor (Color.black, 0.25f).OnComplete(Loading);
 				}
-				yield return async.isDone;
+				yield return new WaitForSeconds (0.25f);
 				async.allowSceneActivation = true;
 			}
 			else {
@@ -255,7 +255,7 @@ public class TitleScript : MonoBehaviour {
 				SoundControl.instance.PlaySoundButtonCancle();
 				numOfButton = 8;
 				// The close button shrinks on press and is restored to full size on release.
-				buttonClose.transform.DOScale(new Vector2(0.9f,0.9f),0.5f);
+				buttonClose.transform.DOScale(new Vector2(0.9f * scale.x,0.9f * scale.x),0.5f);
 			}
 		}
 	}
@@ -282,7 +282,7 @@ public class TitleScript : MonoBehaviour {
 			} else if( gesture.pickedObject == buttonFace ){
 			} else if( gesture.pickedObject == buttonLine ){
 			} else if( gesture.pickedObject == buttonClose ){
-                buttonClose.transform.DOScale(new Vector2(1f,1f),0.5f);
+                buttonClose.transform.DOScale(new Vector2(scale.x,scale.x),0.5f);
 				// Close hides just the first open dialog in this order, then turns every title
 				// button back on.
 				if(helpScreen.activeSelf){

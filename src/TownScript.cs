@@ -178,10 +178,11 @@ public class TownScript : MonoBehaviour {
     }
 	//Cham vao man hinh roi nhac the touch
 	public void On_TouchUp(Gesture gesture) {
-		// Item taps and the title button are ignored while a dialog is open.
+		// Item taps and the title button are ignored while a dialog is open; an owned building
+		// (its town shown) opens nothing.
 		if (!isShowDialog) {
 			for (int i = 0; i < listItem.Length; i++) {
-				if (gesture.pickedObject == listItem [i]) {
+				if (gesture.pickedObject == listItem [i] && !showTown [i].activeSelf) {
 					Vector3 v = gesture.GetTouchToWorldPoint (10f);
 					posTouchEnd = v;
 					// A horizontal move under 1 world unit counts as a tap; a longer move is a
@@ -251,9 +252,9 @@ public class TownScript : MonoBehaviour {
 			isShowDialog = false;
 			boxColliderScroll.enabled = true;
 		} else if (idButton == 4 && !Common.quitgame) {
-			// Going to work costs timeStep of mana and is saved before the scene changes; with no
+			// Going to work costs timeStep of mana and is saved before the scene changes; with less
 			// mana the mana dialog opens instead.
-			if(ManaScript.mana > 0){
+			if(ManaScript.mana >= ManaScript.timeStep){
 				ManaScript.mana -= ManaScript.timeStep;
 				PlayerPrefs.SetInt("mana", ManaScript.mana);
 				DestroyImmediate(myCamera.gameObject);

@@ -114,7 +114,7 @@ public class UnityAdsScript : MonoBehaviour
 		switch (result) {
 			case ShowResult.Finished:
 				// A finished ad always adds timeStep of mana; only the result screen stays without
-				// loading a scene.
+				// loading a scene, the others reload their own.
 				if(isResultScreen){
 					ManaScript.mana += ManaScript.timeStep;
 				}else if(isTitleScreen){
@@ -122,7 +122,7 @@ public class UnityAdsScript : MonoBehaviour
 					Application.LoadLevel("Title");
 				}else{
 					ManaScript.mana += ManaScript.timeStep;
-					Application.LoadLevel("Title");
+					Application.LoadLevel("Town");
 				}
 				PlayerPrefs.SetInt("mana" , ManaScript.mana);
 				break;

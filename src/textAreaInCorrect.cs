@@ -29,9 +29,7 @@ public class textAreaInCorrect : MonoBehaviour {
 		while(flag){
 			id = UnityEngine.Random.Range(0,500);
 			if(temp.Count == 0){
-				// On an empty list the id is added here and again after the loop, so it is stored
-				// twice.
-				temp.Add(id);
+				// Any id will do on an empty list; it is added after the loop.
 				break;
 			}
 			for(int i =0; i < temp.Count; i++){

@@ -27,30 +27,34 @@ public class ResultTownTests
     [Fact]
     public void ResultLeadsToTownOrBackToTheStart()
     {
-        var game = new Game("firstPlayNyanKo=1");
-        var output = game.Play(ToWork + "; wait 52; tap buttonGoTown; wait 1");
+        var game = new Game("firstPlayNyanKo=1", "mana=20");
+        var output = game.Play(ToWork + "; wait 52; key Escape; wait 0.1");
+        Assert.EndsWith("scene SceneLoad\nscene Title\nsound bg_title\n", output);
+        output = game.Play(ToWork + "; wait 52; tap buttonGoTitle; wait 0.3; tap buttonGoTown; wait 1");
         Assert.Contains("scene Result\nsound bg_result\n", output);
         Assert.Contains("scene Town\nsound bg_town\n", output);
-        output = game.Play(ToWork + "; wait 52; key Escape; wait 0.1");
-        Assert.EndsWith("scene SceneLoad\nscene Title\nsound bg_title\n", output);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "scene WorkScene"));
+        Assert.Equal("0", game.Pref("mana"));
     }
 
     [Fact]
     public void BuyingABuildingSpendsPayAndIsKept()
     {
-        var game = new Game("SaleryNyanKo=200");
+        var game = new Game("SaleryNyanKo=300");
         var output = game.Play(ToTown + "; show; tap listItem0; show; tap buttonBuy; wait 0.3; show");
         var opened = Block(output, 2);
-        Assert.Equal("textTotalMoney \"200nyan\"", Line(Block(output, 1), "textTotalMoney"));
+        Assert.Equal("textTotalMoney \"300nyan\"", Line(Block(output, 1), "textTotalMoney"));
         Assert.True(Visible(opened, "dialogBuy"));
         Assert.Equal("textPrice \"150nyan\"", Line(opened, "textPrice"));
         Assert.Equal("textName1 \"にゃんこハウス\"", Line(opened, "textName1"));
         Assert.False(Visible(output, "dialogBuy"));
-        Assert.Equal("textTotalMoney \"50nyan\"", Line(output, "textTotalMoney"));
+        Assert.Equal("textTotalMoney \"150nyan\"", Line(output, "textTotalMoney"));
         Assert.Equal("listItem0 #36", Line(output, "listItem0"));
         Assert.True(Visible(output, "showTown0"));
-        Assert.Equal("50", game.Pref("SaleryNyanKo"));
-        output = game.Play(ToTown + "; show; tap buttonGoTitle; wait 0.3; tap buttonTwitter; wait 1.1");
+        Assert.Equal("150", game.Pref("SaleryNyanKo"));
+        output = game.Play(ToTown + "; tap listItem0; show; tap buttonBuy; wait 0.3; tap buttonGoTitle; wait 0.3; tap buttonTwitter; wait 1.1");
+        Assert.False(Visible(output, "dialogBuy"));
+        Assert.Equal("150", game.Pref("SaleryNyanKo"));
         Assert.True(Visible(output, "showTown0"));
         Assert.False(Visible(output, "showTown1"));
         Assert.Equal("1", game.Pref("numOfTownHave"));
@@ -73,8 +77,10 @@ public class ResultTownTests
     public void TownButtonsLeadToTitleAndWork()
     {
         var game = new Game("mana=0");
-        var output = game.Play(ToTown + "; tap buttonGoWork; wait 0.3; show; tap buttonClose2; key Escape; wait 0.1");
+        var output = game.Play(ToTown + "; tap buttonGoWork; wait 0.3; show; tap buttonClose2; tap buttonGoWork; wait 0.3; tap buttonAds; wait 0.1; key Escape; wait 0.1");
         Assert.True(Visible(output, "dialogMana"));
+        Assert.Contains("ad Finished\nscene Town\n", output);
+        Assert.Equal("10", game.Pref("mana"));
         Assert.EndsWith("scene SceneLoad\nscene Title\nsound bg_title\n", output);
         game = new Game();
         output = game.Play(ToTown + "; tap buttonGoWork; wait 0.3");
