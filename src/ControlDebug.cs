@@ -40,11 +40,11 @@ public class ControlDebug : MonoBehaviour
     private bool canTouch;
     void Awake()
     {
-        titleScript = (TitleScript)backGround.GetComponent(typeof(TitleScript));
-        boxBtnStart = (BoxCollider2D)btnStart.GetComponent(typeof(BoxCollider2D));
-        boxBtnDebug = (BoxCollider2D)btnShowDebug.GetComponent(typeof(BoxCollider2D));
-        boxBtnHelp = (BoxCollider2D)btnHelp.GetComponent(typeof(BoxCollider2D));
-        boxBtnTown = (BoxCollider2D)btnTown.GetComponent(typeof(BoxCollider2D));
+        titleScript = backGround.GetComponent<TitleScript>();
+        boxBtnStart = btnStart.GetComponent<BoxCollider2D>();
+        boxBtnDebug = btnShowDebug.GetComponent<BoxCollider2D>();
+        boxBtnHelp = btnHelp.GetComponent<BoxCollider2D>();
+        boxBtnTown = btnTown.GetComponent<BoxCollider2D>();
     }
 	// Use this for initialization
 	void Start () 

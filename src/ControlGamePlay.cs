@@ -44,16 +44,16 @@ public class ControlGamePlay : MonoBehaviour
     bool checkChiTieu;
     void Awake()
     {
-        anim = (tk2dSpriteAnimator)animationStart.GetComponent(typeof(tk2dSpriteAnimator));
-        analockScript = (AnalogScript)clock.GetComponent(typeof(AnalogScript));
-        scriptLoadPage = (LoadPage)loadPage.GetComponent(typeof(LoadPage));
-        dtnAnim = (DOTweenAnimation)objHoanThanhChiTieu.GetComponent(typeof(DOTweenAnimation));
-        spriteBan = (tk2dSprite)objBan.GetComponent(typeof(tk2dSprite));
-        spriteCay = (tk2dSprite)objCay.GetComponent(typeof(tk2dSprite));
-        spriteMayTinh = (tk2dSprite)objMayTinh.GetComponent(typeof(tk2dSprite));
-        spriteThungRac = (tk2dSprite)objThungrac.GetComponent(typeof(tk2dSprite));
-        spriteVanPhong = (tk2dSprite)objVanPhong.GetComponent(typeof(tk2dSprite));
-        spriteHopButDen = (tk2dSprite)objHopButDen.GetComponent(typeof(tk2dSprite));
+        anim = animationStart.GetComponent<tk2dSpriteAnimator>();
+        analockScript = clock.GetComponent<AnalogScript>();
+        scriptLoadPage = loadPage.GetComponent<LoadPage>();
+        dtnAnim = objHoanThanhChiTieu.GetComponent<DOTweenAnimation>();
+        spriteBan = objBan.GetComponent<tk2dSprite>();
+        spriteCay = objCay.GetComponent<tk2dSprite>();
+        spriteMayTinh = objMayTinh.GetComponent<tk2dSprite>();
+        spriteThungRac = objThungrac.GetComponent<tk2dSprite>();
+        spriteVanPhong = objVanPhong.GetComponent<tk2dSprite>();
+        spriteHopButDen = objHopButDen.GetComponent<tk2dSprite>();
         transfromCay = objCay.transform;
         transfromHopButDen = objHopButDen.transform;
         transfromMayTinh = objMayTinh.transform;

@@ -17,7 +17,7 @@ public class ControlLose : MonoBehaviour
         listSprite = new List<tk2dSprite>();
         for (int i = 0; i < listGameObject.Count; i++)
         {
-            listSprite.Add((tk2dSprite)listGameObject[i].GetComponent(typeof(tk2dSprite)));
+            listSprite.Add(listGameObject[i].GetComponent<tk2dSprite>());
         }
         transLoading = loading.transform;
     }
