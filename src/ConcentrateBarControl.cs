@@ -10,7 +10,7 @@ public class ConcentrateBarControl : MonoBehaviour {
     public List<GameObject> listValueBar;
 
     //color effect
-    private tk2dSprite tkEffecText;
+    private tk2dSprite tkEffectText;
 
     private bool vNhapNhay;
 
@@ -46,7 +46,7 @@ public class ConcentrateBarControl : MonoBehaviour {
     /// </summary>
     public void SetBar()
     {
-        tkEffecText = effectText.GetComponent<tk2dSprite>();
+        tkEffectText = effectText.GetComponent<tk2dSprite>();
 
         for (int i = 0; i < Common.levelConcentrate; i++)
         {
@@ -62,17 +62,17 @@ public class ConcentrateBarControl : MonoBehaviour {
         switch (Common.levelConcentrate)
         {
             case 1:
-                tkEffecText.spriteId = 36;
+                tkEffectText.spriteId = 36;
                 effectText.transform.localPosition = new Vector3(-0.03f, -0.5f, 0);
                 break;
 
             case 2:
-                tkEffecText.spriteId = 35;
+                tkEffectText.spriteId = 35;
                 effectText.transform.localPosition = new Vector3(-0.03f, -0.59f, 0);
                 break;
 
             case 3:
-                tkEffecText.spriteId = 5;
+                tkEffectText.spriteId = 5;
                 effectText.transform.localPosition = new Vector3(-0.03f, -0.69f, 0);
                 break;        
         }

@@ -11,7 +11,7 @@ public class ControlGamePlay : MonoBehaviour
     public GameObject animationStart;
     tk2dSpriteAnimator anim;
     public GameObject clock;
-    private AnalogScript analockScript;
+    private AnalogScript analogScript;
     public GameObject loadPage;
     private LoadPage scriptLoadPage;
     public GameObject objBan;
@@ -37,15 +37,15 @@ public class ControlGamePlay : MonoBehaviour
     tk2dSpriteCollectionData spriteNyankoCollection_1;
 
     DOTweenAnimation dtnAnim;
-    Transform transfromCay;
-    Transform transfromHopButDen;
-    Transform transfromMayTinh;
+    Transform transformCay;
+    Transform transformHopButDen;
+    Transform transformMayTinh;
 
     bool checkChiTieu;
     void Awake()
     {
         anim = animationStart.GetComponent<tk2dSpriteAnimator>();
-        analockScript = clock.GetComponent<AnalogScript>();
+        analogScript = clock.GetComponent<AnalogScript>();
         scriptLoadPage = loadPage.GetComponent<LoadPage>();
         dtnAnim = objHoanThanhChiTieu.GetComponent<DOTweenAnimation>();
         spriteBan = objBan.GetComponent<tk2dSprite>();
@@ -54,9 +54,9 @@ public class ControlGamePlay : MonoBehaviour
         spriteThungRac = objThungrac.GetComponent<tk2dSprite>();
         spriteVanPhong = objVanPhong.GetComponent<tk2dSprite>();
         spriteHopButDen = objHopButDen.GetComponent<tk2dSprite>();
-        transfromCay = objCay.transform;
-        transfromHopButDen = objHopButDen.transform;
-        transfromMayTinh = objMayTinh.transform;
+        transformCay = objCay.transform;
+        transformHopButDen = objHopButDen.transform;
+        transformMayTinh = objMayTinh.transform;
         // Runs in Awake so the room sprites are swapped before the first frame is drawn.
         loadImageRoom(Common.levelNyanKo);
         objHelpScreen.SetActive(false);
@@ -86,9 +86,9 @@ public class ControlGamePlay : MonoBehaviour
             spriteThungRac.spriteId = 2;
             spriteVanPhong.spriteId = 0;
             spriteHopButDen.spriteId = 3;
-            transfromCay.localPosition = new Vector3(-2.94f, -0.24f, 0);
-            transfromHopButDen.localPosition = new Vector3(-1.63f, 0.39f, 0);
-            transfromMayTinh.localPosition = new Vector3(1.67f, 0.66f, 0);
+            transformCay.localPosition = new Vector3(-2.94f, -0.24f, 0);
+            transformHopButDen.localPosition = new Vector3(-1.63f, 0.39f, 0);
+            transformMayTinh.localPosition = new Vector3(1.67f, 0.66f, 0);
             break;
         case 1:
                 break;
@@ -106,7 +106,7 @@ public class ControlGamePlay : MonoBehaviour
             spriteThungRac.spriteId = 3;
             spriteVanPhong.spriteId = 0;
             spriteHopButDen.spriteId = 2;
-            transfromCay.localPosition = new Vector3(-2.94f, 0.24f, 0);
+            transformCay.localPosition = new Vector3(-2.94f, 0.24f, 0);
             break;
         case 3:
             spriteNyankoCollection_1 = Resources.Load("NyanKolevel_4", typeof(tk2dSpriteCollectionData)) as tk2dSpriteCollectionData;
@@ -122,9 +122,9 @@ public class ControlGamePlay : MonoBehaviour
             spriteThungRac.spriteId = 3;
             spriteVanPhong.spriteId = 2;
             spriteHopButDen.spriteId = 4;
-            transfromHopButDen.localPosition = new Vector3(-1.42f, 0.76f, 0);
-            transfromMayTinh.localPosition = new Vector3(1.67f, 0.64f, 0);
-            transfromCay.localPosition = new Vector3(-2.94f, 0.24f, 0);
+            transformHopButDen.localPosition = new Vector3(-1.42f, 0.76f, 0);
+            transformMayTinh.localPosition = new Vector3(1.67f, 0.64f, 0);
+            transformCay.localPosition = new Vector3(-2.94f, 0.24f, 0);
             break;
         }
     }
@@ -171,7 +171,7 @@ public class ControlGamePlay : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         animationStart.SetActive(false);
         yield return new WaitForSeconds(1f);
-        analockScript.StartGame();
+        analogScript.StartGame();
         scriptLoadPage.FirstLoad();
     }
     // Update is called once per frame

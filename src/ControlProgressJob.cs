@@ -20,31 +20,31 @@ public class ControlProgressJob : MonoBehaviour
     /// </summary>
     void CalculateScale()
     {
-        float a = Common.saleryUpLevel;
-        if (a <= 300f)
+        float salary = Common.saleryUpLevel;
+        if (salary <= 300f)
         {
             chucVu = "係長";
-            float percent = (a / 300f) * 100f;
+            float percent = (salary / 300f) * 100f;
             float scale = 0.96f - ((percent / 100) * 0.28f);
             objProgressWhite.transform.localScale = new Vector3(1f, scale, 1f);
         }
-        else if (a > 300f && a <= 4000f)
+        else if (salary > 300f && salary <= 4000f)
         {
             chucVu = "課長";
             // The percent here is of the band's upper limit, not the band width, so at 301 the
             // scale is about 0.655, just below the 0.68 band top.
-            float percent = (a / 4000f) * 100f;
+            float percent = (salary / 4000f) * 100f;
             float scale = 0.68f - ((percent / 100) * 0.33f);
             objProgressWhite.transform.localScale = new Vector3(1f, scale, 1f);
         }
-        else if (a > 4000f && a <= 15000f)
+        else if (salary > 4000f && salary <= 15000f)
         {
             chucVu = "部長";
-            float percent = (a / 15000f) * 100f;
+            float percent = (salary / 15000f) * 100f;
             float scale = 0.35f - ((percent / 100) * 0.29f);
             objProgressWhite.transform.localScale = new Vector3(1f, scale, 1f);
         }
-        else if (a > 15000f)
+        else if (salary > 15000f)
         {
             chucVu = "社長";
             objProgressWhite.transform.localScale = new Vector3(1f, 0f, 1f);

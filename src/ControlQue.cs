@@ -5,9 +5,9 @@ using DG.Tweening;
 /// </summary>
 public class ControlQue : MonoBehaviour {
     bool moveUp;
-    Transform thisTransfrom;
+    Transform thisTransform;
 	void Awake () {
-        thisTransfrom = transform;
+        thisTransform = transform;
 	}
 	// Use this for initialization
 	void Start () {    
@@ -25,10 +25,10 @@ public class ControlQue : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         if (moveUp) {
-            thisTransfrom.Translate(Vector3.up * Time.deltaTime * 1.5f);
+            thisTransform.Translate(Vector3.up * Time.deltaTime * 1.5f);
         }
         else{
-            thisTransfrom.Translate(Vector3.down * Time.deltaTime * 1.5f);
+            thisTransform.Translate(Vector3.down * Time.deltaTime * 1.5f);
         }
 	}
 }

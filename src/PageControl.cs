@@ -24,16 +24,15 @@ public class PageControl : MonoBehaviour
 
     tk2dSprite tk2dPageControl;
     public bool canSwipe;
-    Transform thisTransfrom;
+    Transform thisTransform;
 
     public bool correct;
-    PageControl pageControl;
 
 
     AnalogScript scriptClock;
 
     BoxCollider2D boxAnswer;
-    bool sound;
+    bool answered;
     HandleQuestion handle;
 
     public int getRender { get; set; }
@@ -43,13 +42,12 @@ public class PageControl : MonoBehaviour
     void Awake()
     {
         // Only the first child is kept in text; the loop breaks after one pass.
-        thisTransfrom = transform;
+        thisTransform = transform;
         foreach (Transform child in transform)
         {
             text = child.gameObject;
             break;
         }
-        pageControl = GetComponent<PageControl>();
         concentrateBar = GameObject.FindWithTag("ConcentrateBar");
         concentrateBarControl = concentrateBar.GetComponent<ConcentrateBarControl>();
         tk2dPageControl = GetComponent<tk2dSprite>();
@@ -76,28 +74,28 @@ public class PageControl : MonoBehaviour
             case 0:
                 // Path 0 is the front page. When it ends, the angle is snapped back to exactly
                 // zero and swiping is enabled.
-                thisTransfrom.DOLocalRotate(new Vector3(0, 0, 0), 0.5f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(ResetRotation);
+                thisTransform.DOLocalRotate(new Vector3(0, 0, 0), 0.5f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(ResetRotation);
                 break;
             case 1:
                 // Paths 1 and 2 are the pages stacked behind. Each one turns the script off once
                 // it has settled, so it ignores input until it comes to the front.
-                thisTransfrom.DOLocalRotate(new Vector3(0, 0, 357f), 0.8f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(EnableScript);
+                thisTransform.DOLocalRotate(new Vector3(0, 0, 357f), 0.8f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(DisableScript);
                 break;
             case 2:
-                thisTransfrom.DOLocalRotate(new Vector3(0, 0, 351f), 1.1f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(EnableScript);
+                thisTransform.DOLocalRotate(new Vector3(0, 0, 351f), 1.1f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(DisableScript);
                 break;
         }
     }
 
-    void EnableScript()
+    void DisableScript()
     {
-        pageControl.enabled = false;
+        enabled = false;
     }
 
     void ResetRotation()
     {
 
-        thisTransfrom.localEulerAngles = new Vector3(0, 0, 0);
+        thisTransform.localEulerAngles = new Vector3(0, 0, 0);
         canMoveSwipe = true;
     }
 
@@ -106,8 +104,8 @@ public class PageControl : MonoBehaviour
         // The front page takes sprite 0 and slides to y = -4.3 over 0.1 s. It can be swiped only
         // after the move has finished.
         tk2dPageControl.spriteId = 0;
-        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 0), 0.1f);
-        thisTransfrom.DOLocalMove(new Vector3(0, -4.3f, 0), 0.1f, false).SetEase(Ease.Linear).OnComplete(SetStatus);
+        thisTransform.DOLocalRotate(new Vector3(0, 0, 0), 0.1f);
+        thisTransform.DOLocalMove(new Vector3(0, -4.3f, 0), 0.1f, false).SetEase(Ease.Linear).OnComplete(SetStatus);
     }
 
     void SetStatus()
@@ -117,16 +115,16 @@ public class PageControl : MonoBehaviour
 
     public void MovingFocusQuestionTwo()
     {
-        // Both tweens end in EnableScript, so this page's script turns off when the first of them
+        // Both tweens end in DisableScript, so this page's script turns off when the first of them
         // ends.
-        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 357f), 0.1f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(EnableScript);
-        thisTransfrom.DOLocalMove(new Vector3(0, -4.3f, 0), 0.1f, false).SetEase(Ease.Linear).OnComplete(EnableScript);
+        thisTransform.DOLocalRotate(new Vector3(0, 0, 357f), 0.1f, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(DisableScript);
+        thisTransform.DOLocalMove(new Vector3(0, -4.3f, 0), 0.1f, false).SetEase(Ease.Linear).OnComplete(DisableScript);
     }
     void Start()
     {
         parent = transform.parent.gameObject;
         loadPage = parent.GetComponent<LoadPage>();
-        sound = false;
+        answered = false;
         gameover = false;
         canMoveSwipe = false;
     }
@@ -235,9 +233,9 @@ public class PageControl : MonoBehaviour
 
         // localRotation.z is a quaternion component, not degrees. The term is about 90/360 = 0.25
         // s for any z in [-1, 1].
-        float duration = Mathf.Abs(90 - thisTransfrom.localRotation.z) / 360;
+        float duration = Mathf.Abs(90 - thisTransform.localRotation.z) / 360;
 
-        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 90), duration, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(Destroy);
+        thisTransform.DOLocalRotate(new Vector3(0, 0, 90), duration, RotateMode.Fast).SetEase(Ease.Linear).OnComplete(NextQuestion);
         // Counted when the exit starts, not when it finishes.
         loadPage.countAnswer++;
 
@@ -245,22 +243,22 @@ public class PageControl : MonoBehaviour
 
     public void MoveNextPage()
     {
-        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 351f), 0.5f, RotateMode.Fast).OnComplete(EnableScript);
+        thisTransform.DOLocalRotate(new Vector3(0, 0, 351f), 0.5f, RotateMode.Fast).OnComplete(DisableScript);
         tk2dPageControl.spriteId = 27;
     }
 
     public void ResetPosition() {
         // Here z is also the quaternion component. A value of 0.5 gives about 0.003 s, so the page
         // snaps back almost at once.
-        float duration = Mathf.Abs(thisTransfrom.localRotation.z) / 180;
-        thisTransfrom.DOLocalRotate(new Vector3(0, 0, 0), duration, RotateMode.Fast);
+        float duration = Mathf.Abs(thisTransform.localRotation.z) / 180;
+        thisTransform.DOLocalRotate(new Vector3(0, 0, 0), duration, RotateMode.Fast);
     }
 
     /// <summary>
     /// Runs when the exit tween completes. It loads the next question and resets this page for
-    /// reuse, and it does not destroy the object.
+    /// reuse.
     /// </summary>
-    void Destroy()
+    void NextQuestion()
     {
 
         //set cau hoi tiep theo
@@ -269,7 +267,7 @@ public class PageControl : MonoBehaviour
         conDau.SetActive(false);
 
         boxAnswer.enabled = false;
-        sound = false;
+        answered = false;
 
 
         canMoveSwipe = false;
@@ -311,8 +309,9 @@ public class PageControl : MonoBehaviour
             StopAllCoroutines();
         }
 
-        // sound is set once an answer is tapped. It blocks further taps until Destroy clears it.
-        if (Input.GetMouseButtonDown(0) && !sound)
+        // answered is set once an answer is tapped. It blocks further taps until NextQuestion
+        // clears it.
+        if (Input.GetMouseButtonDown(0) && !answered)
         {
             // Define the raycast
             RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
@@ -397,7 +396,7 @@ public class PageControl : MonoBehaviour
                 }
                 conDau.SetActive(true);
 
-                sound = true;
+                answered = true;
 
                 if (!Common.gameOver)
                 {

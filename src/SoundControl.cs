@@ -103,9 +103,9 @@ public class SoundControl : MonoBehaviour
     /// <summary>
     /// Setting volume to 0 also mutes the one-shots, because they play through this same source.
     /// </summary>
-    public void SoundOff(bool soudOff)
+    public void SoundOff(bool mute)
     {
-        if (soudOff)
+        if (mute)
         {
 
             audioSource.volume = 0f;

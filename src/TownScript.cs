@@ -43,7 +43,7 @@ public class TownScript : MonoBehaviour {
 	public GameObject buttonClose2;//nút đóng dialog mana
 	private bool isShowDialog;//biến kiểm tra xem dialog có show không
 	private int idButton;//giá trị của button nào dduocj bấm
-	private int indextTownSelect;//giá trị của index thị trấn chọn
+	private int indexTownSelect;//giá trị của index thị trấn chọn
 	public Camera myCamera;
 	private DataService ds;//check xem user có thị trấn nào ko?
 	private int numOfTownHave;
@@ -52,7 +52,7 @@ public class TownScript : MonoBehaviour {
 	private List<Town> listTown;
 	private int dem = 0;
 	/// <summary>
-	/// Item sprites are cached here before Start, because ToConsole in Start writes to
+	/// Item sprites are cached here before Start, because ShowTowns in Start writes to
 	/// listScriptItem.
 	/// </summary>
 	void Awake () {
@@ -92,11 +92,11 @@ public class TownScript : MonoBehaviour {
 			//Update database
 			PlayerPrefs.SetInt("CreateDBNyanKo", 1);
         }
-        var nCustomers = ds.GetTown();
-        ToConsole(nCustomers);
+        var towns = ds.GetTown();
+        ShowTowns(towns);
     }
 	// nếu có thị trấn nào trong database thì show lên
-    private void ToConsole(IEnumerable<Town> town)
+    private void ShowTowns(IEnumerable<Town> town)
     {
         // Each stored row's Id is used as an array index, so it must stay within 0 to 9.
         foreach (var c in town)
@@ -188,7 +188,7 @@ public class TownScript : MonoBehaviour {
 					// A horizontal move under 1 world unit counts as a tap; a longer move is a
 					// scroll and opens nothing.
 					if (Mathf.Abs (posTouchEnd.x - posTouchBegin.x) < 1) {
-						indextTownSelect = i;
+						indexTownSelect = i;
 						isShowDialog = true;
 						// The scroll collider is disabled while a dialog is open so dialog taps do
 						// not scroll the list.
@@ -275,13 +275,13 @@ public class TownScript : MonoBehaviour {
 		boxColliderScroll.enabled = true;
 		// The price was checked against salary when the dialog opened, so this stays at zero or
 		// above.
-		Common.salery -= listPriceItem [indextTownSelect];
+		Common.salery -= listPriceItem [indexTownSelect];
 		textTotalMoney.text = Common.salery + "nyan" ;
 		PlayerPrefs.SetInt("SaleryNyanKo", Common.salery);
-		showTown[indextTownSelect].SetActive(true);
-		// The town index is the row Id, matching the index ToConsole reads back.
-		ds.CreateTown(indextTownSelect, listSpriteID[indextTownSelect]);
-		listScriptItem[indextTownSelect].spriteId = listSpriteID[indextTownSelect];
+		showTown[indexTownSelect].SetActive(true);
+		// The town index is the row Id, matching the index ShowTowns reads back.
+		ds.CreateTown(indexTownSelect, listSpriteID[indexTownSelect]);
+		listScriptItem[indexTownSelect].spriteId = listSpriteID[indexTownSelect];
 		numOfTownHave++;
 	}
 }

@@ -9,12 +9,12 @@ public class textAreaInCorrect : MonoBehaviour {
 	private TextMesh txt;
 	private string stringname;
 	private int id;
-	private bool fich;
+	private bool raiseOrder;
 	private int order;
 	private Renderer render;
 	void Awake () {
 		txt = GetComponent<TextMesh>();
-		fich = false;
+		raiseOrder = false;
 		order = this.transform.parent.GetComponent<PageControl>().getRender;
 		render = GetComponent<Renderer>();
 	}
@@ -58,12 +58,12 @@ public class textAreaInCorrect : MonoBehaviour {
 	/// Raises the sorting order one step above the parent page on the next Update.
 	/// </summary>
 	public void SetSortingOrder(){
-		fich=true;
+		raiseOrder=true;
 	}
 	void Update () {
-		if (fich) {
+		if (raiseOrder) {
 			render.sortingOrder = order + 1;
-			fich=false;
+			raiseOrder=false;
 		}
 	}
 }
