@@ -12,7 +12,7 @@ public class ControlProgressJob : MonoBehaviour
 	void Start ()
     {
         CalculateScale();
-        textJob.text = "にゃんこ " + chucVu.ToString();
+        textJob.text = "にゃんこ " + chucVu;
 	}
     /// <summary>
     /// Picks the rank title from saleryUpLevel and shrinks the white bar across four bands.
@@ -23,14 +23,14 @@ public class ControlProgressJob : MonoBehaviour
         float salary = Common.saleryUpLevel;
         if (salary <= 300f)
         {
-            chucVu = "係長";
+            chucVu = Common.POSITION_ASSISTANT;
             float percent = (salary / 300f) * 100f;
             float scale = 0.96f - ((percent / 100) * 0.28f);
             objProgressWhite.transform.localScale = new Vector3(1f, scale, 1f);
         }
         else if (salary > 300f && salary <= 4000f)
         {
-            chucVu = "課長";
+            chucVu = Common.POSITION_SECTION_HEAD;
             // The percent here is of the band's upper limit, not the band width, so at 301 the
             // scale is about 0.655, just below the 0.68 band top.
             float percent = (salary / 4000f) * 100f;
@@ -39,14 +39,14 @@ public class ControlProgressJob : MonoBehaviour
         }
         else if (salary > 4000f && salary <= 15000f)
         {
-            chucVu = "部長";
+            chucVu = Common.POSITION_GENERAL_MANAGER;
             float percent = (salary / 15000f) * 100f;
             float scale = 0.35f - ((percent / 100) * 0.29f);
             objProgressWhite.transform.localScale = new Vector3(1f, scale, 1f);
         }
         else if (salary > 15000f)
         {
-            chucVu = "社長";
+            chucVu = Common.POSITION_DIRECTOR;
             objProgressWhite.transform.localScale = new Vector3(1f, 0f, 1f);
         }
     }

@@ -24,6 +24,6 @@ public class ControlTea : MonoBehaviour {
     // Update is called once per frame
     void Update() {
         // One unit per second downward, along local axes by Translate's default.
-        thisTransform.transform.Translate(Vector3.down * Time.deltaTime);
+        thisTransform.Translate(Vector3.down * Time.deltaTime);
     }
 }

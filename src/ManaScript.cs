@@ -8,5 +8,4 @@ public static class ManaScript
 {
 	public static int mana = PlayerPrefs.GetInt("mana", 60);
 	public static int timeStep = 10;
-	public static int tempMana;
 }

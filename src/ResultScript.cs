@@ -33,9 +33,9 @@ public class ResultScript : MonoBehaviour
         }
     }
     void Update() {
-        // The button looks hidden below 10 mana; TouchDone lets the player go on with at least
-        // timeStep (10) of mana.
-        if (ManaScript.mana < 10) {
+        // The button looks hidden below timeStep of mana, the least TouchDone lets the player go on
+        // with.
+        if (ManaScript.mana < ManaScript.timeStep) {
             tk2dBtnTitle.spriteId = sprite.GetSpriteIdByName("btn_go_title_hide");
         } else {
             tk2dBtnTitle.spriteId = sprite.GetSpriteIdByName("btn_go_title_show");

@@ -32,7 +32,7 @@ public class TitleScript : MonoBehaviour {
 		numOfButton = -1;
 		// On first launch the default title is stored, so it appears in later share texts.
 		if(!PlayerPrefs.HasKey("chucVu")){
-			positionNyanko = "係長";
+			positionNyanko = Common.POSITION_ASSISTANT;
 			PlayerPrefs.SetString ("chucVu",positionNyanko);
 		} else {
 		positionNyanko = PlayerPrefs.GetString("chucVu");
@@ -41,8 +41,8 @@ public class TitleScript : MonoBehaviour {
 		canTouch = true;
 		scale = gameObject.transform.localScale;
 		nyankoTitle.transform.DOMoveY (4f * scale.y, 0.7f).SetEase(Ease.InOutBounce);
-		cloud1.transform.DOMoveX ((0-(5f * scale.x)), 9.0f).SetEase (Ease.Linear).SetLoops (-1);
-		cloud2.transform.DOMoveX ((0-(5f * scale.x)), 10.0f).SetEase (Ease.Linear).SetLoops (-1);
+		cloud1.transform.DOMoveX (-5f * scale.x, 9.0f).SetEase (Ease.Linear).SetLoops (-1);
+		cloud2.transform.DOMoveX (-5f * scale.x, 10.0f).SetEase (Ease.Linear).SetLoops (-1);
 		buttonClose.SetActive (false);
 		dialogMana.SetActive (false);
 		helpScreen.SetActive (false);
@@ -134,7 +134,6 @@ public class TitleScript : MonoBehaviour {
                     // Each dialog has its own close button spot, scaled by the screen scale like
                     // the other buttons.
                     buttonClose.transform.position = Vector3.Scale(new Vector2(2.72f, 3.67f), scale);
-				ManaScript.tempMana = ManaScript.tempMana;
 				dialogMana.SetActive(true);
 				ManageButton(false);
 				

@@ -199,12 +199,12 @@ public class TownScript : MonoBehaviour {
 							itemDetail.GetComponent<tk2dSprite>().spriteId 
 								= listItem [i].GetComponent<tk2dSprite>().spriteId;
 							textPrice.text = listPriceItem [i].ToString () + "nyan";
-							textName1.text = listNameItem [i].ToString ();
+							textName1.text = listNameItem [i];
 						} else {
 							itemDetail2.GetComponent<tk2dSprite>().spriteId 
 								= listItem [i].GetComponent<tk2dSprite>().spriteId;
 							textPrice2.text = listPriceItem [i].ToString () + "nyan";
-							textName2.text = listNameItem [i].ToString ();
+							textName2.text = listNameItem [i];
 							dialogNotEnoughMoney.SetActive (true);
 						}
 					}

@@ -33,8 +33,7 @@ public class UnityAdsScript : MonoBehaviour
 			isTitleScreen = false;
 		}
 
-		string key = null;
-		key = "YOUR_UNITY_ADS_GAME_ID";
+		string key = "YOUR_UNITY_ADS_GAME_ID";
 		// On unsupported platforms the ad service is never initialised.
 		if (!Advertisement.isSupported) {
 			return;

@@ -78,7 +78,7 @@ public class textArea : MonoBehaviour {
 			}
 		}
 		LoadPage.pageCorrectExits.Add(id);
-		stringname = LoadPage.listQuestion[id].Data.ToString();
+		stringname = LoadPage.listQuestion[id].Data;
 		// Questions mark line breaks with the literal text "/n"; blank pieces are dropped, e.g.
 		// "A/n/nB" becomes "A\nB".
 		string[] tempArr1 = new string[] { "/n" };
@@ -144,7 +144,7 @@ public class textArea : MonoBehaviour {
 			}
 		}
 		LoadPage.pageInCorrectExits.Add(id);
-		stringname = LoadPage.listQuestionIncorrect[id].Data.ToString();
+		stringname = LoadPage.listQuestionIncorrect[id].Data;
 		string[] tempArr1 = new string[] { "/n" };
 		string[] questionArr = stringname.Split(tempArr1, StringSplitOptions.None);
 		string tMessage = string.Empty;

@@ -42,7 +42,7 @@ public class textAreaInCorrect : MonoBehaviour {
 			}
 		}
 		LoadPage.pageInCorrectExits.Add(id);
-		stringname = LoadPage.listQuestionIncorrect[id].Data.ToString();
+		stringname = LoadPage.listQuestionIncorrect[id].Data;
 		string[] tempArr1 = new string[] { "/n" };
 		string[] questionArr = stringname.Split(tempArr1, StringSplitOptions.None);
 		string tMessage = string.Empty;
