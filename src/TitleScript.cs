@@ -99,10 +99,9 @@ public class TitleScript : MonoBehaviour {
 		// On_TouchUp.
 		switch(numOfButton){
 			case 2:
-			int timeCheckTime = ManaScript.mana;
 			imobileAds.Show (false);
 			// Only timeStep of mana or more starts a session; less opens the mana dialog instead.
-			if(timeCheckTime >= ManaScript.timeStep){
+			if(ManaScript.mana >= ManaScript.timeStep){
                     if (textQC.gameObject.activeSelf)
                     {
                         textQC.gameObject.SetActive(false);
@@ -110,9 +109,8 @@ public class TitleScript : MonoBehaviour {
                     // Starting a session costs ManaScript.timeStep. The new value is written to
                     // both the static field and the "mana" pref, so the two stay in step across
                     // scenes and restarts.
-                    timeCheckTime = timeCheckTime - ManaScript.timeStep;
-				ManaScript.mana = timeCheckTime;
-				PlayerPrefs.SetInt ("mana", timeCheckTime);
+                    ManaScript.mana -= ManaScript.timeStep;
+				PlayerPrefs.SetInt ("mana", ManaScript.mana);
 				AsyncOperation async = Application.LoadLevelAsync("WorkScene");
 				// Holds the loaded scene back so the fade to black can run first. Activation is
 				// released once the fade is over.

@@ -145,8 +145,7 @@ public class TownScript : MonoBehaviour {
     //Chạm vào màn hình
     public void On_TouchStart(Gesture gesture) {
 		// The start position is kept so On_TouchUp can tell a tap from a scroll drag.
-		Vector3 v = gesture.GetTouchToWorldPoint(10f);
-		posTouchBegin = v;
+		posTouchBegin = gesture.GetTouchToWorldPoint(10f);
 		// Chạm vào button close
 		if (gesture.pickedObject == buttonClose1) {
 			SoundControl.instance.PlaySoundButtonCancle();
@@ -183,8 +182,7 @@ public class TownScript : MonoBehaviour {
 		if (!isShowDialog) {
 			for (int i = 0; i < listItem.Length; i++) {
 				if (gesture.pickedObject == listItem [i] && !showTown [i].activeSelf) {
-					Vector3 v = gesture.GetTouchToWorldPoint (10f);
-					posTouchEnd = v;
+					posTouchEnd = gesture.GetTouchToWorldPoint (10f);
 					// A horizontal move under 1 world unit counts as a tap; a longer move is a
 					// scroll and opens nothing.
 					if (Mathf.Abs (posTouchEnd.x - posTouchBegin.x) < 1) {

@@ -81,8 +81,7 @@ public class textArea : MonoBehaviour {
 		stringname = LoadPage.listQuestion[id].Data;
 		// Questions mark line breaks with the literal text "/n"; blank pieces are dropped, e.g.
 		// "A/n/nB" becomes "A\nB".
-		string[] tempArr1 = new string[] { "/n" };
-		string[] questionArr = stringname.Split(tempArr1, StringSplitOptions.None);
+		string[] questionArr = stringname.Split(new string[] { "/n" }, StringSplitOptions.None);
 		string tMessage = string.Empty;
 		foreach(string item in questionArr)
 		{
@@ -145,8 +144,7 @@ public class textArea : MonoBehaviour {
 		}
 		LoadPage.pageInCorrectExits.Add(id);
 		stringname = LoadPage.listQuestionIncorrect[id].Data;
-		string[] tempArr1 = new string[] { "/n" };
-		string[] questionArr = stringname.Split(tempArr1, StringSplitOptions.None);
+		string[] questionArr = stringname.Split(new string[] { "/n" }, StringSplitOptions.None);
 		string tMessage = string.Empty;
 		foreach(string item in questionArr)
 		{

@@ -23,17 +23,15 @@ public class textAreaInCorrect : MonoBehaviour {
 	}
 
 	public void LoadContent(){
-		// temp is the same list as pageInCorrectExits, not a copy.
-		System.Collections.Generic.List<int> temp =LoadPage.pageInCorrectExits;
 		bool flag = true;
 		while(flag){
 			id = UnityEngine.Random.Range(0,500);
-			if(temp.Count == 0){
+			if(LoadPage.pageInCorrectExits.Count == 0){
 				// Any id will do on an empty list; it is added after the loop.
 				break;
 			}
-			for(int i =0; i < temp.Count; i++){
-				if(temp[i] == id){
+			for(int i =0; i < LoadPage.pageInCorrectExits.Count; i++){
+				if(LoadPage.pageInCorrectExits[i] == id){
 					flag = true;
 					break;
 				}else{
@@ -43,8 +41,7 @@ public class textAreaInCorrect : MonoBehaviour {
 		}
 		LoadPage.pageInCorrectExits.Add(id);
 		stringname = LoadPage.listQuestionIncorrect[id].Data;
-		string[] tempArr1 = new string[] { "/n" };
-		string[] questionArr = stringname.Split(tempArr1, StringSplitOptions.None);
+		string[] questionArr = stringname.Split(new string[] { "/n" }, StringSplitOptions.None);
 		string tMessage = string.Empty;
 		foreach(string item in questionArr)
 		{
